@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// Radar display that PlayerFire switches on and off with the dialogs.
+/// </summary>
+public class RadarSystem : MonoBehaviour {
+}
