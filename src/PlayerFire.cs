@@ -509,6 +509,7 @@ public class PlayerFire : MonoBehaviour
         rectFire = new Rect((float)SW - (float)SH * 0.237f, (float)SH - (float)SH * 0.9f, (float)SH * 0.216f, (float)SH * 0.216f);
         rectZoom = new Rect((float)SW - (float)SH * 0.2f, (float)SH * 0.401f, (float)SH * 0.2f, (float)SH * 0.2f);
         SPlayerProperties.loadPlayerProperties();
+        bestScore = PlayerPrefs.GetInt("bestScore");
         loadResources();
         tankHealth = 0;
         startTime = 10f;
@@ -686,7 +687,7 @@ public class PlayerFire : MonoBehaviour
             Time.timeScale = 0;
 
 
-            // Saved only when this run beats the bestScore held by this instance.
+            // Saved only when this run beats the saved bestScore, which Start reads back.
             if (score > bestScore)
             {
                 bestScore = score;
@@ -1174,7 +1175,7 @@ public class PlayerFire : MonoBehaviour
 
     /// <summary>
     /// Hides every weapon, then shows only the selected one. The pistol choice is also saved as
-    /// SelectedGun 1.
+    /// SelectedGun 2, which loadPlayerProperties reads back as the pistol.
     /// </summary>
     public virtual void changeWeapon()
     {
@@ -1193,7 +1194,7 @@ public class PlayerFire : MonoBehaviour
         // activated, so no gun shows until the switch is made again.
         if (SelWeapon == WEAPON_TT && (Time.time <= timeReload) == false)
         {
-            PlayerPrefs.SetInt("SelectedGun", 1);
+            PlayerPrefs.SetInt("SelectedGun", 2);
             PlayerPrefs.Save();
             SPlayerProperties.GunTT.SetActive(true);
         }
@@ -1686,7 +1687,7 @@ public class PlayerFire : MonoBehaviour
             PlayAudioClip(enemyDie2, hit.point, 1f, 25f);
 
             hit.collider.gameObject.animation["Daying_on_belt"].layer = 4;
-            hit.collider.animation["Daying_on_back"].speed = 0.4f;
+            hit.collider.animation["Daying_on_belt"].speed = 0.4f;
             hit.collider.gameObject.animation.Play("Daying_on_belt");
             hit.collider.rigidbody.constraints = RigidbodyConstraints.FreezeAll;
             UnityEngine.Object.Destroy(hit.collider.gameObject, 3.55f);
