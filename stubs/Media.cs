@@ -159,10 +159,12 @@ namespace UnityEngine
 		static readonly HashSet<KeyCode> keys = new HashSet<KeyCode>();
 		public static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
 
-		/// <summary>The touches stay held until the next call; the keys count for the next frame only.</summary>
+		/// <summary>The touches stay held until the next call; one not held before begins in the next
+		/// frame. The keys count for the next frame only.</summary>
 		public static void Set(IEnumerable<Vector2> held, params KeyCode[] pressed)
 		{
 			touches = held.ToList();
+			previous = previous.Where(touches.Contains).ToList();
 			keys.UnionWith(pressed);
 		}
 
