@@ -99,7 +99,7 @@ namespace UnityEngine
 	{
 		public GameObject gameObject { get; internal set; }
 		public Transform transform => gameObject.transform;
-		public string tag { get => gameObject.tag; set => gameObject.tag = value; }
+		public string tag => gameObject.tag;
 		public Animation animation => gameObject.animation;
 		public AudioSource audio => gameObject.audio;
 		public Camera camera => gameObject.camera;
@@ -343,7 +343,7 @@ namespace UnityEngine
 		public static void StartActivityIndicator() { }
 	}
 
-	public enum AndroidActivityIndicatorStyle { DontShow = -1, Large = 0 }
+	public enum AndroidActivityIndicatorStyle { Large = 0 }
 
 	public class AndroidJavaClass { }
 
@@ -355,7 +355,7 @@ namespace UnityEngine
 		public RequireComponent(Type requiredComponent) { }
 	}
 
-	public enum ScaleMode { StretchToFill, ScaleAndCrop, ScaleToFit }
+	public enum ScaleMode { ScaleToFit = 2 }
 
-	public enum KeyCode { None = 0, Escape = 27 }
+	public enum KeyCode { Escape = 27 }
 }

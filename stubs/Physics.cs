@@ -13,7 +13,7 @@ namespace UnityEngine
 
 	public class CharacterController : Collider { }
 
-	public enum RigidbodyConstraints { None = 0, FreezeAll = 126 }
+	public enum RigidbodyConstraints { FreezeAll = 126 }
 
 	public class Rigidbody : Component
 	{
@@ -60,7 +60,7 @@ namespace UnityEngine
 				if (t >= 0 && t <= best)
 				{
 					best = t;
-					hitInfo = new RaycastHit { point = origin + direction * t, distance = t, collider = collider };
+					hitInfo = new RaycastHit { point = origin + direction * t, collider = collider };
 				}
 			}
 			return hitInfo.collider != null;

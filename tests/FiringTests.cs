@@ -5,6 +5,15 @@ using Xunit;
 /// <summary>Jobs 3 to 10 and 14: firing, hits and what they bring on.</summary>
 public class FiringTests
 {
+	/// <summary>Level 1 with the rocket launcher chosen as its button would.</summary>
+	static PlayerFire Launcher(System.Action prefs = null)
+	{
+		var fire = Play.Start(1, prefs);
+		fire.SelWeapon = fire.WEAPON_RL;
+		fire.changeWeapon();
+		return fire;
+	}
+
 	[Fact]
 	public void RifleShootsOncePerShotClipAndReloadsFromTheReserve()
 	{
@@ -57,9 +66,7 @@ public class FiringTests
 	[Fact]
 	public void RocketFliesAndStrikesWhatIsAhead()
 	{
-		var fire = Play.Start();
-		fire.SelWeapon = fire.WEAPON_RL;
-		fire.changeWeapon();
+		var fire = Launcher();
 		var container = Scene.Place("Container", 8);
 		Play.StartOfSecond();
 		Play.Fire();
@@ -81,9 +88,7 @@ public class FiringTests
 	[Fact]
 	public void LauncherFiresTenRocketsThenOnlyClicks()
 	{
-		var fire = Play.Start();
-		fire.SelWeapon = fire.WEAPON_RL;
-		fire.changeWeapon();
+		var fire = Launcher();
 		Scene.Place("Concrete", 5);
 		for (int i = 0; i < 10; i++)
 		{
@@ -232,9 +237,7 @@ public class FiringTests
 	[Fact]
 	public void RocketRayMarksTheEnemyGroup()
 	{
-		var fire = Play.Start();
-		fire.SelWeapon = fire.WEAPON_RL;
-		fire.changeWeapon();
+		var fire = Launcher();
 		var cube = Scene.Place("cubeenemiesgroup3", 5);
 		Play.Fire();
 		Play.Frames(1);
@@ -248,9 +251,7 @@ public class FiringTests
 	[InlineData("camp", 0, 0, 3.5f)]
 	public void RocketRayDestroysVehiclesAndCamps(string tag, int tanks, int machineGuns, float removedAfter)
 	{
-		var fire = Play.Start();
-		fire.SelWeapon = fire.WEAPON_RL;
-		fire.changeWeapon();
+		var fire = Launcher();
 		var target = Scene.Place(tag, 8);
 		Play.Fire();
 		Assert.True(Play.Present("tankeffect(Clone)"));
@@ -267,9 +268,7 @@ public class FiringTests
 	[InlineData("Untagged", null)]
 	public void RocketImpactMakesTheTagsEffects(string tag, string effect)
 	{
-		var fire = Play.Start();
-		fire.SelWeapon = fire.WEAPON_RL;
-		fire.changeWeapon();
+		var fire = Launcher();
 		Scene.Place(tag, 8);
 		Play.Fire();
 		Play.Wait(0.3f);
@@ -285,9 +284,7 @@ public class FiringTests
 	[Fact]
 	public void RocketImpactRemovesSoldiersSilentlyWhenSoundIsOff()
 	{
-		var fire = Play.Start(1, () => PlayerPrefs.SetString("SoundOn", "False"));
-		fire.SelWeapon = fire.WEAPON_RL;
-		fire.changeWeapon();
+		var fire = Launcher(() => PlayerPrefs.SetString("SoundOn", "False"));
 		var soldier = Scene.Place("SniperLyingEnemy", 8);
 		Play.Fire();
 		Play.Wait(0.3f);
@@ -299,9 +296,7 @@ public class FiringTests
 	[Fact]
 	public void RocketImpactOnABuildingSetsTheFireAside()
 	{
-		var fire = Play.Start();
-		fire.SelWeapon = fire.WEAPON_RL;
-		fire.changeWeapon();
+		var fire = Launcher();
 		Scene.Place("Building", 8);
 		Play.Fire();
 		Play.Wait(0.3f);
