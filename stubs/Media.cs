@@ -20,12 +20,11 @@ namespace UnityEngine
 
 		/// <summary>Plays until clip length ÷ speed seconds of game time have passed.</summary>
 		internal bool running => playing && (Time.time - start) * speed < clip.length;
-		internal AnimationState Copy() => (AnimationState)MemberwiseClone();
 	}
 
 	public class Animation : Behaviour
 	{
-		Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
+		readonly Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
 
 		public AnimationState this[string name] => states.TryGetValue(name, out var s) ? s : null;
 		public bool isPlaying => states.Values.Any(s => s.running);
@@ -48,13 +47,6 @@ namespace UnityEngine
 				state.start = Time.time;
 			}
 			return true;
-		}
-
-		internal override Component Clone()
-		{
-			var copy = (Animation)base.Clone();
-			copy.states = states.ToDictionary(p => p.Key, p => p.Value.Copy());
-			return copy;
 		}
 	}
 
