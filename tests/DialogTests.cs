@@ -102,8 +102,7 @@ public class DialogTests
 	public void TwentyKillsClearLevelOneAndNextUnlocksLevelTwo()
 	{
 		var fire = Play.Start();
-		for (int i = 0; i < 300 && fire.counterkill < 20; i++)
-			Play.Fire();
+		Play.FireUntil(() => fire.counterkill == 20);
 		Play.Frames(1);
 		Assert.True(fire.drawleveldialog);
 		Assert.Equal(0, Time.timeScale);

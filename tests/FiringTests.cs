@@ -23,8 +23,7 @@ public class FiringTests
 		Assert.Equal(26, fire.playerGunBurst);
 		Assert.Equal(4, Play.Sounds("FireSound"));
 
-		for (int i = 0; i < 400 && fire.countReload == 90; i++)
-			Play.Fire();
+		Play.FireUntil(() => fire.countReload != 90);
 		Assert.Equal(new[] { 30, 60 }, new[] { fire.playerGunBurst, fire.countReload });
 		Assert.Equal(1, Play.Sounds("ReloadSound"));
 		Assert.True(fire.SPlayerProperties.GunMachine.animation.IsPlaying("Reload"));
@@ -336,8 +335,7 @@ public class FiringTests
 	public void HealthBoxComesAtEightKills()
 	{
 		var fire = Play.Start();
-		for (int i = 0; i < 200 && fire.counterkill < 8; i++)
-			Play.Fire();
+		Play.FireUntil(() => fire.counterkill == 8);
 		Play.Frames(1);
 		Assert.True(fire.healthbox.activeSelf);
 		Assert.False(fire.healthbox1.activeSelf);

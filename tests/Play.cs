@@ -47,6 +47,13 @@ static class Play
 	}
 
 	public static void Fire(int frames = 1) => Touch(1187, 150, frames);
+
+	/// <summary>Taps fire frame after frame until done (at most 400 taps).</summary>
+	public static void FireUntil(Func<bool> done)
+	{
+		for (int i = 0; i < 400 && !done(); i++)
+			Fire();
+	}
 	public static void Zoom() => Touch(1160, 302);
 
 	/// <summary>Waits until a whole second of game time has just begun, so that a launcher shot
