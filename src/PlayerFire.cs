@@ -735,6 +735,7 @@ public class PlayerFire : MonoBehaviour
 
                 StartCoroutine( Load());
 
+                isPause = false;
                 PlayerPrefs.SetInt("returnfrommenu", 1);
                 PlayerPrefs.SetInt("admobbanner", 0);
                 PlayerPrefs.SetInt("heyzap", 0);
@@ -1056,6 +1057,7 @@ public class PlayerFire : MonoBehaviour
             if (PlayerPrefs.GetString("SoundOn") == "True") audio.PlayOneShot(buttonClick, 2);
 
             isPause = true;
+            Time.timeScale = 0;
 
             if (isAdsPause) isAdsPause = false;
         }

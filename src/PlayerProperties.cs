@@ -127,6 +127,7 @@ public class PlayerProperties : MonoBehaviour {
 		if(PlayerPrefs.GetInt("SelectedGun")==2){
 			SPlayerRotation.SelWeapon = 1;
 				GunTT.SetActive(true);     // TT gun active
+				GunMachine.SetActive(false);
 				
 		}else if(PlayerPrefs.GetInt("SelectedGun")==1){
 			SPlayerRotation.SelWeapon = 2;

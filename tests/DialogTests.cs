@@ -18,10 +18,11 @@ public class DialogTests
 		Assert.False(fire.touchPad.activeSelf);
 		Assert.False(Play.Drew("firebtn"));
 		Assert.True(Play.Drew("pause"));
-		Assert.Equal(1, Time.timeScale);
+		Assert.Equal(0, Time.timeScale);
 
 		Play.Touch(346, 270);
 		Assert.False(PlayerFire.isPause);
+		Assert.Equal(1, Time.timeScale);
 		Play.Frames(1);
 		Assert.True(fire.fpcScript.enabled);
 		Assert.True(fire.JoystickGameObj.activeSelf);

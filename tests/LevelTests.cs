@@ -71,6 +71,7 @@ public class LevelTests
 		Play.Frames(2);
 		Assert.Equal(fire.WEAPON_TT, Play.Player.SelWeapon);
 		Assert.True(Play.Player.SPlayerProperties.GunTT.activeSelf);
+		Assert.False(Play.Player.SPlayerProperties.GunMachine.activeSelf);
 	}
 
 	[Fact]
