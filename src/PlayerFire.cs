@@ -506,22 +506,22 @@ public class PlayerFire : MonoBehaviour
         // coordinates. Its y of 0.1 * SH from the bottom puts it roughly over the fire texture,
         // which DrawGamePlayGUI draws 0.7 * SH from the top in GUI coordinates. At 1280x720 it is
         // x 1109.4, y 72, size 155.5.
-        rectFire = new Rect((float)SW - (float)SH * 0.237f, (float)SH - (float)SH * 0.9f, (float)SH * 0.216f, (float)SH * 0.216f);
-        rectZoom = new Rect((float)SW - (float)SH * 0.2f, (float)SH * 0.401f, (float)SH * 0.2f, (float)SH * 0.2f);
+        rectFire = new Rect(SW - SH * 0.237f, SH - SH * 0.9f, SH * 0.216f, SH * 0.216f);
+        rectZoom = new Rect(SW - SH * 0.2f, SH * 0.401f, SH * 0.2f, SH * 0.2f);
         SPlayerProperties.loadPlayerProperties();
         bestScore = PlayerPrefs.GetInt("bestScore");
         loadResources();
         tankHealth = 0;
         startTime = 10f;
         // clockFG comes from loadResources, so that call must stay above this line.
-        clockFGMaxWidth = ((float)clockFG.width);
+        clockFGMaxWidth = clockFG.width;
         currentHealth = 100;
-        btnHealthWidth = (int)((float)SH * 0.5f);
+        btnHealthWidth = (int)(SH * 0.5f);
         btnHealthHeight = (int)(SH * 0.043f);
-        btnHealthX = (int)((float)SH * 0.17f);
+        btnHealthX = (int)(SH * 0.17f);
         btnHealthY = (int)(SH * 0.065f);
-        guiSkin.customStyles[0].fontSize = (int)((float)SH * 0.035f);
-        guiSkin.customStyles[1].fontSize = (int)((float)SH * 0.055f);
+        guiSkin.customStyles[0].fontSize = (int)(SH * 0.035f);
+        guiSkin.customStyles[1].fontSize = (int)(SH * 0.055f);
         guiSkin.customStyles[2].fontSize = (int)(SW * 0.05f);
 
         // Any value but "False", including a missing key, counts as on. "True" is written back
@@ -538,25 +538,25 @@ public class PlayerFire : MonoBehaviour
 
     public virtual void loadResources()
     {
-        texPause = ((Texture)Resources.Load("btnpause", typeof(Texture)));
-        texFire = ((Texture)Resources.Load("firebtn", typeof(Texture)));
-        texReload = ((Texture)Resources.Load("texReload", typeof(Texture)));
-        texSnipper = ((Texture)Resources.Load("target", typeof(Texture)));
-        texRL = ((Texture)Resources.Load("r", typeof(Texture)));
-        texSecGun = ((Texture)Resources.Load("k", typeof(Texture)));
-        texDifGun = ((Texture)Resources.Load("P", typeof(Texture)));
-        texStand = ((Texture)Resources.Load("texStand", typeof(Texture)));
-        texSit = ((Texture)Resources.Load("texSit", typeof(Texture)));
-        targetPointer = ((Texture)Resources.Load("targetPointer", typeof(Texture)));
-        texDReload = ((Texture)Resources.Load("texDReload", typeof(Texture)));
-        clockBG = ((Texture)Resources.Load("clockBG2", typeof(Texture)));
-        clockFG = ((Texture)Resources.Load("redbar", typeof(Texture)));
-        texResume = ((Texture)Resources.Load("texResume", typeof(Texture)));
-        texRestart = ((Texture)Resources.Load("texRestart", typeof(Texture)));
-        texMenu = ((Texture)Resources.Load("texMenu", typeof(Texture)));
-        texBG = ((Texture)Resources.Load("texBG", typeof(Texture)));
-        texZombie = ((Texture)Resources.Load("texZombie", typeof(Texture)));
-        texPlayerBlood = ((Texture)Resources.Load("texPlayerBlood", typeof(Texture)));
+        texPause = (Texture)Resources.Load("btnpause", typeof(Texture));
+        texFire = (Texture)Resources.Load("firebtn", typeof(Texture));
+        texReload = (Texture)Resources.Load("texReload", typeof(Texture));
+        texSnipper = (Texture)Resources.Load("target", typeof(Texture));
+        texRL = (Texture)Resources.Load("r", typeof(Texture));
+        texSecGun = (Texture)Resources.Load("k", typeof(Texture));
+        texDifGun = (Texture)Resources.Load("P", typeof(Texture));
+        texStand = (Texture)Resources.Load("texStand", typeof(Texture));
+        texSit = (Texture)Resources.Load("texSit", typeof(Texture));
+        targetPointer = (Texture)Resources.Load("targetPointer", typeof(Texture));
+        texDReload = (Texture)Resources.Load("texDReload", typeof(Texture));
+        clockBG = (Texture)Resources.Load("clockBG2", typeof(Texture));
+        clockFG = (Texture)Resources.Load("redbar", typeof(Texture));
+        texResume = (Texture)Resources.Load("texResume", typeof(Texture));
+        texRestart = (Texture)Resources.Load("texRestart", typeof(Texture));
+        texMenu = (Texture)Resources.Load("texMenu", typeof(Texture));
+        texBG = (Texture)Resources.Load("texBG", typeof(Texture));
+        texZombie = (Texture)Resources.Load("texZombie", typeof(Texture));
+        texPlayerBlood = (Texture)Resources.Load("texPlayerBlood", typeof(Texture));
     }
 
 
@@ -661,16 +661,16 @@ public class PlayerFire : MonoBehaviour
         guiSkin.customStyles[5].fontSize = Screen.width / 40;
 
         if (!(PlayerProperties.playerHealth <= 0) && !isSnipper && !isPause)
-            GUI.DrawTexture(new Rect((float)SW / 2 - ((float)targetPointer.width / 3.7f), (float)SH / 2 - ((float)targetPointer.height / 3.4f), (float)(targetPointer.width / 2), (float)(targetPointer.height / 2)), targetPointer);
+            GUI.DrawTexture(new Rect(SW / 2 - (targetPointer.width / 3.7f), SH / 2 - (targetPointer.height / 3.4f), targetPointer.width / 2, targetPointer.height / 2), targetPointer);
 
         if (levelActive == 0 && PlayerPrefs.GetInt("levelnummm") == 1)
-            GUI.Label(new Rect((float)((float)SH * 0.03f), (float)SH * 0.245f, (float)SH * 0.3f, (float)SH * 0.3f), "Killed : " + counterkill +
+            GUI.Label(new Rect(SH * 0.03f, SH * 0.245f, SH * 0.3f, SH * 0.3f), "Killed : " + counterkill +
                       "/20", guiSkin.customStyles[5]);
         else if (levelActive == 1 && PlayerPrefs.GetInt("levelnummm") == 2)
-            GUI.Label(new Rect((float)((float)SH * 0.03f), (float)SH * 0.245f, (float)SH * 0.3f, (float)SH * 0.3f), "Killed : " + counterkill +
+            GUI.Label(new Rect(SH * 0.03f, SH * 0.245f, SH * 0.3f, SH * 0.3f), "Killed : " + counterkill +
                       "/25", guiSkin.customStyles[5]);
         else if (levelActive == 2 && PlayerPrefs.GetInt("levelnummm") == 3)
-            GUI.Label(new Rect((float)((float)SH * 0.03f), (float)SH * 0.245f, (float)SH * 0.3f, (float)SH * 0.3f), "Killed : " + counterkill +
+            GUI.Label(new Rect(SH * 0.03f, SH * 0.245f, SH * 0.3f, SH * 0.3f), "Killed : " + counterkill +
                       "/35", guiSkin.customStyles[5]);
 
         // Runs on every GUI pass while health is 0 or less. OnGUI keeps running at time scale 0,
@@ -696,11 +696,11 @@ public class PlayerFire : MonoBehaviour
             }
 
             GUI.DrawTexture(new Rect(0, 0, SW, SH), texBG);
-            GUI.DrawTexture(new Rect((float)((float)SW - (float)SW * 0.8f) / 2, (float)((float)SH - (float)SH * 0.65f) / 2, (float)SW * 0.8f, (float)SH * 0.65f), gameOver);
+            GUI.DrawTexture(new Rect((SW - SW * 0.8f) / 2, (SH - SH * 0.65f) / 2, SW * 0.8f, SH * 0.65f), gameOver);
 
 
 
-            if (GUI.Button(new Rect((float)SW * 0.3f, (float)SH * 0.5f, (float)SH * 0.25f, (float)SH * 0.25f), string.Empty, guiSkin.customStyles[1]))
+            if (GUI.Button(new Rect(SW * 0.3f, SH * 0.5f, SH * 0.25f, SH * 0.25f), string.Empty, guiSkin.customStyles[1]))
             {
                 Time.timeScale = 1;
                 if (PlayerPrefs.GetString("SoundOn") == "True")
@@ -727,7 +727,7 @@ public class PlayerFire : MonoBehaviour
 
 
 
-            if (GUI.Button(new Rect((float)SW * 0.55f, (float)SH * 0.5f, (float)SH * 0.25f, (float)SH * 0.25f), string.Empty, guiSkin.customStyles[2]))
+            if (GUI.Button(new Rect(SW * 0.55f, SH * 0.5f, SH * 0.25f, SH * 0.25f), string.Empty, guiSkin.customStyles[2]))
             {
                 Time.timeScale = 1;
                 if (PlayerPrefs.GetString("SoundOn") == "True")
@@ -761,9 +761,9 @@ public class PlayerFire : MonoBehaviour
 
         // The height works out to -btnHealthHeight, so the rect extends upward from its y. At SH
         // 720: y = 46 + 37.7 = 83.7, height -30.
-        GUI.DrawTexture(new Rect((float)SH * 0.228f, btnHealthY + ((float)btnHealthY * 0.82f), widthPlayer, (float)(btnHealthHeight - btnHealthHeight * 2)), clockFG);
+        GUI.DrawTexture(new Rect(SH * 0.228f, btnHealthY + (btnHealthY * 0.82f), widthPlayer, btnHealthHeight - btnHealthHeight * 2), clockFG);
 
-        GUI.DrawTexture(new Rect((float)btnHealthX, (float)btnHealthY, (float)btnHealthWidth * 0.98f, (float)btnHealthHeight + (float)Screen.height * 0.022f), clockBG);
+        GUI.DrawTexture(new Rect(btnHealthX, btnHealthY, btnHealthWidth * 0.98f, btnHealthHeight + Screen.height * 0.022f), clockBG);
 
         if (SniperEnemyAI.enemiesStop)
         {
@@ -788,9 +788,9 @@ public class PlayerFire : MonoBehaviour
             JoystickGameObj.SetActive(false);
             touchPad.SetActive(false);
 
-            GUI.DrawTexture(new Rect((float)((float)SW - (float)SW * 0.8f) / 2, (float)((float)SH - (float)SH * 0.65f) / 2, (float)SW * 0.8f, (float)SH * 0.65f), levelCleared);
+            GUI.DrawTexture(new Rect((SW - SW * 0.8f) / 2, (SH - SH * 0.65f) / 2, SW * 0.8f, SH * 0.65f), levelCleared);
 
-            if (GUI.Button(new Rect((float)SW * 0.3f, (float)SH * 0.5f, (float)SH * 0.25f, (float)SH * 0.25f), string.Empty, guiSkin.customStyles[7]))
+            if (GUI.Button(new Rect(SW * 0.3f, SH * 0.5f, SH * 0.25f, SH * 0.25f), string.Empty, guiSkin.customStyles[7]))
             {
                 if (PlayerPrefs.GetString("SoundOn") == "True")
                     audio.PlayOneShot(buttonClick, 2);
@@ -803,7 +803,7 @@ public class PlayerFire : MonoBehaviour
             }
 
 
-            if (GUI.Button(new Rect((float)SW * 0.55f, (float)SH * 0.5f, (float)SH * 0.25f, (float)SH * 0.25f), string.Empty, guiSkin.customStyles[6]))
+            if (GUI.Button(new Rect(SW * 0.55f, SH * 0.5f, SH * 0.25f, SH * 0.25f), string.Empty, guiSkin.customStyles[6]))
             {
                 if (PlayerPrefs.GetString("SoundOn") == "True")
                     audio.PlayOneShot(buttonClick, 2);
@@ -885,15 +885,15 @@ public class PlayerFire : MonoBehaviour
 
         guiSkin.horizontalSlider.fixedWidth = btnHealthWidth;
         guiSkin.horizontalSlider.fixedHeight = btnHealthHeight;
-        guiSkin.horizontalSliderThumb.fixedWidth = (float)btnHealthWidth * 0.1f;
+        guiSkin.horizontalSliderThumb.fixedWidth = btnHealthWidth * 0.1f;
         guiSkin.horizontalSliderThumb.fixedHeight = btnHealthHeight;
 
         GUI.DrawTexture(new Rect(0, 0, SW, SH), texBG);
         guiSkin.customStyles[0].fontSize = Screen.width / 10;
 
-        GUI.DrawTexture(new Rect((float)((float)SW - (float)SW * 0.8f) / 2, (float)((float)SH - (float)SH * 0.65f) / 2, (float)SW * 0.8f, (float)SH * 0.65f), pause);
+        GUI.DrawTexture(new Rect((SW - SW * 0.8f) / 2, (SH - SH * 0.65f) / 2, SW * 0.8f, SH * 0.65f), pause);
 
-        if (GUI.Button(new Rect((float)SW * 0.2f, (float)SH * 0.5f, (float)SH * 0.25f, (float)SH * 0.25f), string.Empty, guiSkin.customStyles[3]))
+        if (GUI.Button(new Rect(SW * 0.2f, SH * 0.5f, SH * 0.25f, SH * 0.25f), string.Empty, guiSkin.customStyles[3]))
         {
             if (PlayerPrefs.GetString("SoundOn") == "True")
                 audio.PlayOneShot(buttonClick, 2);
@@ -906,7 +906,7 @@ public class PlayerFire : MonoBehaviour
         }
 
 
-        if (GUI.Button(new Rect((float)SW * 0.425f, (float)SH * 0.5f, (float)SH * 0.25f, (float)SH * 0.25f), string.Empty, guiSkin.customStyles[1]))
+        if (GUI.Button(new Rect(SW * 0.425f, SH * 0.5f, SH * 0.25f, SH * 0.25f), string.Empty, guiSkin.customStyles[1]))
         {
             Time.timeScale = 1;
             if (PlayerPrefs.GetString("SoundOn") == "True")
@@ -925,7 +925,7 @@ public class PlayerFire : MonoBehaviour
         }
 
 
-        if (GUI.Button(new Rect((float)SW * 0.65f, (float)SH * 0.5f, (float)SH * 0.25f, (float)SH * 0.25f), string.Empty, guiSkin.customStyles[2]))
+        if (GUI.Button(new Rect(SW * 0.65f, SH * 0.5f, SH * 0.25f, SH * 0.25f), string.Empty, guiSkin.customStyles[2]))
         {
             Time.timeScale = 1;
             if (PlayerPrefs.GetString("SoundOn") == "True")
@@ -963,12 +963,12 @@ public class PlayerFire : MonoBehaviour
                 GUI.DrawTexture(new Rect(0, 0, SW, SH), snipper, ScaleMode.ScaleToFit);
             }
             else
-                GUI.DrawTexture(new Rect((float)SW / 2 - ((float)targetPointer.width / 3.7f), (float)SH / 2 - ((float)targetPointer.height / 3.4f), (float)(targetPointer.width / 2), (float)(targetPointer.height / 2)), targetPointer);
+                GUI.DrawTexture(new Rect(SW / 2 - (targetPointer.width / 3.7f), SH / 2 - (targetPointer.height / 3.4f), targetPointer.width / 2, targetPointer.height / 2), targetPointer);
         }
         else if (!isSnipper)
-            camera.fieldOfView = (float)40;
+            camera.fieldOfView = 40;
 
-        if (GUI.Button(new Rect((float)SW * 0.85f, (float)SH * 0.48f, (float)SH * 0.2f, (float)SH * 0.2f), texSnipper, guiSkin.customStyles[5]))
+        if (GUI.Button(new Rect(SW * 0.85f, SH * 0.48f, SH * 0.2f, SH * 0.2f), texSnipper, guiSkin.customStyles[5]))
         {
             // Zoom cannot be toggled during a rifle reload.
             if ((Time.time <= timeReload) == false)
@@ -1032,10 +1032,10 @@ public class PlayerFire : MonoBehaviour
                 if (!istexFire)
                 {
                     istexFire = true;
-                    GUI.DrawTexture(new Rect((float)SW - (float)SH * 0.237f - 5, (float)SH * 0.7f - 5, (float)SH * 0.236f, (float)SH * 0.236f), texFire);
+                    GUI.DrawTexture(new Rect(SW - SH * 0.237f - 5, SH * 0.7f - 5, SH * 0.236f, SH * 0.236f), texFire);
                 }
                 else
-                    GUI.DrawTexture(new Rect((float)SW - (float)SH * 0.237f, (float)SH * 0.7f, (float)SH * 0.216f, (float)SH * 0.216f), texFire);
+                    GUI.DrawTexture(new Rect(SW - SH * 0.237f, SH * 0.7f, SH * 0.216f, SH * 0.216f), texFire);
             }
             else
                 istexFire = true;
@@ -1044,15 +1044,15 @@ public class PlayerFire : MonoBehaviour
         if (!istexFire)
         {
             istexFire = true;
-            GUI.DrawTexture(new Rect((float)SW - (float)SH * 0.237f - 5, (float)SH * 0.7f - 5, (float)SH * 0.236f, (float)SH * 0.236f), texFire);
+            GUI.DrawTexture(new Rect(SW - SH * 0.237f - 5, SH * 0.7f - 5, SH * 0.236f, SH * 0.236f), texFire);
         }
         else
-            GUI.DrawTexture(new Rect((float)SW - (float)SH * 0.237f, (float)SH * 0.7f, (float)SH * 0.216f, (float)SH * 0.216f), texFire);
+            GUI.DrawTexture(new Rect(SW - SH * 0.237f, SH * 0.7f, SH * 0.216f, SH * 0.216f), texFire);
 
         // On Android the back key reports as Escape, so it pauses as well. Pausing is offered only
         // while alive.
         if (!(PlayerProperties.playerHealth <= 0))
-        if (GUI.Button(new Rect((float)SW * 0.01f, (float)SH * 0.015f, (float)SH * 0.14f, (float)SH * 0.14f), texPause, guiSkin.customStyles[5]) || Input.GetKeyDown(KeyCode.Escape))
+        if (GUI.Button(new Rect(SW * 0.01f, SH * 0.015f, SH * 0.14f, SH * 0.14f), texPause, guiSkin.customStyles[5]) || Input.GetKeyDown(KeyCode.Escape))
         {
             if (PlayerPrefs.GetString("SoundOn") == "True") audio.PlayOneShot(buttonClick, 2);
 
@@ -1090,7 +1090,7 @@ public class PlayerFire : MonoBehaviour
         if (SelWeapon == WEAPON_GUN)
         {
             SPlayerProperties.GunMachine.animation.Play("Single_Shot");
-            SPlayerProperties.GunMachine.animation["Single_Shot"].speed = (float)1.2;
+            SPlayerProperties.GunMachine.animation["Single_Shot"].speed = 1.2f;
             if (PlayerPrefs.GetString("SoundOn") == "True") AudioSource.PlayClipAtPoint(FireSound, transform.position);
             if (playerGunBurst > 0)
             {
@@ -1140,7 +1140,7 @@ public class PlayerFire : MonoBehaviour
             counterRL--;
             AudioSource.PlayClipAtPoint(RLFireSound, transform.position);
             prefebRLPartical.gameObject.SetActive(true);
-            prefebRL = ((GameObject)(UnityEngine.Object)Instantiate(rlRocket, rlRocket.transform.position, rlRocket.transform.rotation));
+            prefebRL = (GameObject)Instantiate(rlRocket, rlRocket.transform.position, rlRocket.transform.rotation);
             // The force is in this object's local space, mostly forward (z 5000), with a slight
             // left and up offset.
             prefebRL.rigidbody.AddForce(transform.TransformDirection(new Vector3(-75, 75, 5000)));
@@ -1250,7 +1250,7 @@ public class PlayerFire : MonoBehaviour
         // The ray leaves the viewport centre, the same point the crosshair marks. Every hit,
         // including a rocket's, is resolved at the moment of firing, not when the spawned rocket
         // lands.
-        Ray ray = Camera.main.ViewportPointToRay(new Vector3((float)0.5, (float)0.5, (float)0));
+        Ray ray = Camera.main.ViewportPointToRay(new Vector3(0.5f, 0.5f, 0));
 
         if (Physics.Raycast(ray, out hit))
         {
@@ -1507,77 +1507,77 @@ public class PlayerFire : MonoBehaviour
 
                 else if (k == "Metal")
                 {
-                    GameObject d = (GameObject)(UnityEngine.Object)Instantiate(metalEffect, hit.point, transform.rotation);
-                    UnityEngine.Object.Destroy(d, (float)1);
+                    GameObject d = (GameObject)Instantiate(metalEffect, hit.point, transform.rotation);
+                    UnityEngine.Object.Destroy(d, 1);
                     // Metal-tagged objects are removed 2 s after any bullet hit.
                     UnityEngine.Object.Destroy(hit.collider.gameObject, 2);
                     AudioSource.PlayClipAtPoint(metalSound, transform.position);
                 }
                 else if (k == "TankBody")
                 {
-                    GameObject d = (GameObject)(UnityEngine.Object)Instantiate(metalEffect, hit.point, transform.rotation);
-                    UnityEngine.Object.Destroy(d, (float)1);
+                    GameObject d = (GameObject)Instantiate(metalEffect, hit.point, transform.rotation);
+                    UnityEngine.Object.Destroy(d, 1);
 
                     AudioSource.PlayClipAtPoint(metalSound, transform.position);
                 }
                 else if (k == "machinegunveh")
                 {
-                    GameObject d = (GameObject)(UnityEngine.Object)Instantiate(metalEffect, hit.point, transform.rotation);
-                    UnityEngine.Object.Destroy(d, (float)1);
+                    GameObject d = (GameObject)Instantiate(metalEffect, hit.point, transform.rotation);
+                    UnityEngine.Object.Destroy(d, 1);
 
                     AudioSource.PlayClipAtPoint(metalSound, transform.position);
                 }
                 else if (k == "oilstorage")
                 {
-                    GameObject d = (GameObject)(UnityEngine.Object)Instantiate(metalEffect, hit.point, transform.rotation);
-                    UnityEngine.Object.Destroy(d, (float)1);
+                    GameObject d = (GameObject)Instantiate(metalEffect, hit.point, transform.rotation);
+                    UnityEngine.Object.Destroy(d, 1);
 
                     AudioSource.PlayClipAtPoint(metalSound, transform.position);
                 }
                 else if (k == "Concrete")
                 {
-                    GameObject d = (GameObject)(UnityEngine.Object)Instantiate(concreteEffect, hit.point, transform.rotation);
-                    UnityEngine.Object.Destroy(d, (float)0.7f);
+                    GameObject d = (GameObject)Instantiate(concreteEffect, hit.point, transform.rotation);
+                    UnityEngine.Object.Destroy(d, 0.7f);
 
                     AudioSource.PlayClipAtPoint(concreteSound, transform.position);
                 }
                 else if (k == "Building")
                 {
-                    GameObject d = (GameObject)(UnityEngine.Object)Instantiate(concreteEffect, hit.point, transform.rotation);
-                    UnityEngine.Object.Destroy(d, (float)0.7f);
+                    GameObject d = (GameObject)Instantiate(concreteEffect, hit.point, transform.rotation);
+                    UnityEngine.Object.Destroy(d, 0.7f);
 
                     AudioSource.PlayClipAtPoint(concreteSound, transform.position);
                 }
                 else if (k == "Dirt")
                 {
-                    GameObject d = (GameObject)(UnityEngine.Object)Instantiate(dirtEffect, hit.point, transform.rotation);
-                    UnityEngine.Object.Destroy(d, (float)1);
+                    GameObject d = (GameObject)Instantiate(dirtEffect, hit.point, transform.rotation);
+                    UnityEngine.Object.Destroy(d, 1);
                 }
                 else if (k == "Health")
                 {
                     // This is just under 1000, so the bar takes the scaled branch and draws at
                     // about full width.
-                    PlayerProperties.playerHealth = (float)999.9999;
+                    PlayerProperties.playerHealth = 999.9999f;
                     hit.collider.gameObject.SetActive(false);
                 }
                 else if (k == "weaponbox")
                 {
                     // A weapon box refills health and the rifle magazine, and also opens the
                     // level-cleared dialog.
-                    PlayerProperties.playerHealth = (float)999.9999;
+                    PlayerProperties.playerHealth = 999.9999f;
                     playerGunBurst = 30;
                     drawleveldialog = true;
                     hit.collider.gameObject.SetActive(false);
                 }
                 else if (k == "Terrain")
                 {
-                    GameObject d = (GameObject)(UnityEngine.Object)Instantiate(dirtEffect, hit.point, transform.rotation);
-                    UnityEngine.Object.Destroy(d, (float)1);
+                    GameObject d = (GameObject)Instantiate(dirtEffect, hit.point, transform.rotation);
+                    UnityEngine.Object.Destroy(d, 1);
                 }
                 else if (k == "camp")
                 {
-                    GameObject d = (GameObject)(UnityEngine.Object)Instantiate(concreteEffect, hit.point, transform.rotation);
-                    UnityEngine.Object.Destroy(d, (float)0.7f);
+                    GameObject d = (GameObject)Instantiate(concreteEffect, hit.point, transform.rotation);
+                    UnityEngine.Object.Destroy(d, 0.7f);
 
                     AudioSource.PlayClipAtPoint(concreteSound, transform.position);
                 }
@@ -1641,16 +1641,16 @@ public class PlayerFire : MonoBehaviour
                 }
                 else if (k == "TankBody")
                 {
-                    GameObject d = (GameObject)(UnityEngine.Object)Instantiate(tankeffect, hit.point, transform.rotation);
-                    UnityEngine.Object.Destroy(d, (float)10);
+                    GameObject d = (GameObject)Instantiate(tankeffect, hit.point, transform.rotation);
+                    UnityEngine.Object.Destroy(d, 10);
                     UnityEngine.Object.Destroy(hit.collider.gameObject, 1.65f);
                     HitTank();
                     PlayerPrefs.SetInt("tankbloodtexture", 1);
                 }
                 else if (k == "machinegunveh")
                 {
-                    GameObject d = (GameObject)(UnityEngine.Object)Instantiate(tankeffect, hit.point, transform.rotation);
-                    UnityEngine.Object.Destroy(d, (float)10);
+                    GameObject d = (GameObject)Instantiate(tankeffect, hit.point, transform.rotation);
+                    UnityEngine.Object.Destroy(d, 10);
                     UnityEngine.Object.Destroy(hit.collider.gameObject, 1.65f);
                     HitMachineGun();
                     PlayerPrefs.SetInt("tankbloodtexture", 1);
@@ -1659,8 +1659,8 @@ public class PlayerFire : MonoBehaviour
                     return;
                 else if (k == "Terrain")
                 {
-                    GameObject d = (GameObject)(UnityEngine.Object)Instantiate(dirtEffect, hit.point, transform.rotation);
-                    UnityEngine.Object.Destroy(d, (float)1);
+                    GameObject d = (GameObject)Instantiate(dirtEffect, hit.point, transform.rotation);
+                    UnityEngine.Object.Destroy(d, 1);
                     rlRocket.gameObject.SetActive(false);
                 }
             }
@@ -1674,7 +1674,7 @@ public class PlayerFire : MonoBehaviour
     /// </summary>
     public virtual void HitStaticEnemyRifle()
     {
-        GameObject b = (GameObject)(UnityEngine.Object)Instantiate(bloodEffect, hit.point, transform.rotation);
+        GameObject b = (GameObject)Instantiate(bloodEffect, hit.point, transform.rotation);
         UnityEngine.Object.Destroy(b, 0.5f);
         enemyPower--;
 
@@ -1703,7 +1703,7 @@ public class PlayerFire : MonoBehaviour
 
     public virtual void HitStaticEnemyGun()
     {
-        GameObject c = (GameObject)(UnityEngine.Object)Instantiate(bloodEffect, hit.point, transform.rotation);
+        GameObject c = (GameObject)Instantiate(bloodEffect, hit.point, transform.rotation);
 
         UnityEngine.Object.Destroy(c, 0.5f);
 
@@ -1777,7 +1777,7 @@ public class PlayerFire : MonoBehaviour
     public virtual void HitSniperEnemy()
     {
 
-        GameObject b = (GameObject)(UnityEngine.Object)Instantiate(bloodEffect, hit.point, transform.rotation);
+        GameObject b = (GameObject)Instantiate(bloodEffect, hit.point, transform.rotation);
         UnityEngine.Object.Destroy(b, 0.5f);
         enemyPower--;
 
@@ -1792,8 +1792,8 @@ public class PlayerFire : MonoBehaviour
             // Destroy is deferred to the end of the frame, so the collider's transform is still
             // readable on the next line.
             UnityEngine.Object.Destroy(hit.collider.gameObject);
-            GameObject a = (GameObject)(UnityEngine.Object)Instantiate(enemyRegdollPrefab, hit.point, hit.collider.gameObject.transform.rotation);
-            UnityEngine.Object.Destroy(a, (float)5);
+            GameObject a = (GameObject)Instantiate(enemyRegdollPrefab, hit.point, hit.collider.gameObject.transform.rotation);
+            UnityEngine.Object.Destroy(a, 5);
             enemyPower = 1;
         }
     }
@@ -1821,8 +1821,8 @@ public class PlayerFire : MonoBehaviour
 
     public virtual void BuildingFire()
     {
-        GameObject c = (GameObject)(UnityEngine.Object)Instantiate(prefabBuildingSmoke, hit.collider.transform.position, hit.collider.transform.rotation);
-        GameObject b = (GameObject)(UnityEngine.Object)Instantiate(prefabBuildingFire, hit.collider.transform.position, hit.collider.transform.rotation);
+        GameObject c = (GameObject)Instantiate(prefabBuildingSmoke, hit.collider.transform.position, hit.collider.transform.rotation);
+        GameObject b = (GameObject)Instantiate(prefabBuildingFire, hit.collider.transform.position, hit.collider.transform.rotation);
     }
 
 
@@ -1838,7 +1838,7 @@ public class PlayerFire : MonoBehaviour
         isPlayBirdsAudio = true;
         // Each call queues the next one, repeating every 15 s after the first call at 1 s from
         // Start. The flag is set only here.
-        Invoke(("ForBirdsAudio"), 15);
+        Invoke("ForBirdsAudio", 15);
     }
 
 
@@ -1846,7 +1846,7 @@ public class PlayerFire : MonoBehaviour
     {
         isPlayCrowAudio = true;
         // Repeats every 20 s, the first call coming 20 s after Start.
-        Invoke(("ForCrowAudio"), 20);
+        Invoke("ForCrowAudio", 20);
     }
 
 
@@ -1854,7 +1854,7 @@ public class PlayerFire : MonoBehaviour
     {
         isPlayWindCrossingAudio = true;
         // Repeats every 9 s, the first call coming 9 s after Start.
-        Invoke(("ForWindCrossingAudio"), 9);
+        Invoke("ForWindCrossingAudio", 9);
     }
 
 
