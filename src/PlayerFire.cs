@@ -562,7 +562,6 @@ public class PlayerFire : MonoBehaviour
 
     public virtual void Update()
     {
-        bool bq = true;
         // A new call is queued on every frame, so textsing is cleared over and over from about
         // five seconds after the first frame.
         Invoke("guitextdisp", 5f);
@@ -581,7 +580,7 @@ public class PlayerFire : MonoBehaviour
 
 
         // One-shot: hb goes false so the box is enabled only once, at exactly 8 kills.
-        if (hb == bq && counterkill == 8)
+        if (hb && counterkill == 8)
         {
             healthbox.SetActive(true);
             hb = false;
@@ -596,7 +595,7 @@ public class PlayerFire : MonoBehaviour
         {
             if (counterkill == 25)
                 drawleveldialog = true;
-            else if (counterkill == 16 && hb1 == bq)
+            else if (counterkill == 16 && hb1)
             {
                 healthbox1.SetActive(true);
                 hb1 = false;
@@ -607,7 +606,7 @@ public class PlayerFire : MonoBehaviour
         {
             if (counterkill == 35)
                 drawleveldialog = true;
-            else if (counterkill == 16 && hb1 == bq)
+            else if (counterkill == 16 && hb1)
             {
                 healthbox1.SetActive(true);
                 hb1 = false;
@@ -620,11 +619,9 @@ public class PlayerFire : MonoBehaviour
 
         if (!SPlayerProperties.GunMachine.animation.isPlaying && SelWeapon == WEAPON_GUN)
         {
-            float k = character.transform.position.y;
-            Vector3 v;
-            v = character.transform.position;
-            v.y = k;
-            character.transform.position = v;
+            Vector3 position = character.transform.position;
+            position.y = character.transform.position.y;
+            character.transform.position = position;
         }
     }
 
@@ -1097,11 +1094,9 @@ public class PlayerFire : MonoBehaviour
                 playerGunBurst--;
                 checkHit();
                 // The new y comes from this object's position plus 0.05, not from the character's.
-                float k = this.transform.position.y + 0.05f;
-                Vector3 v;
-                v = character.transform.position;
-                v.y = k;
-                character.transform.position = v;
+                Vector3 position = character.transform.position;
+                position.y = this.transform.position.y + 0.05f;
+                character.transform.position = position;
             }
 
             // Auto-reload needs an empty magazine, no reload running and reserve left.
@@ -1117,11 +1112,9 @@ public class PlayerFire : MonoBehaviour
                 SPlayerProperties.GunTT.animation.Play("TTFire");
                 AudioSource.PlayClipAtPoint(TTFireSound, transform.position);
                 checkHit();
-                float k = this.transform.position.y;
-                Vector3 v;
-                v = character.transform.position;
-                v.y = k;
-                character.transform.position = v;
+                Vector3 position = character.transform.position;
+                position.y = this.transform.position.y;
+                character.transform.position = position;
                 DplayerGunBurst--;
 
                 if (DplayerGunBurst <= 0)
@@ -1144,11 +1137,9 @@ public class PlayerFire : MonoBehaviour
             // The force is in this object's local space, mostly forward (z 5000), with a slight
             // left and up offset.
             prefebRL.rigidbody.AddForce(transform.TransformDirection(new Vector3(-75, 75, 5000)));
-            float k = this.transform.position.y + 0.035f;
-            Vector3 v;
-            v = character.transform.position;
-            v.y = k;
-            character.transform.position = v;
+            Vector3 position = character.transform.position;
+            position.y = this.transform.position.y + 0.035f;
+            character.transform.position = position;
 
             if (rlGunBurst > 0)
             {
@@ -1821,8 +1812,8 @@ public class PlayerFire : MonoBehaviour
 
     public virtual void BuildingFire()
     {
-        GameObject c = (GameObject)Instantiate(prefabBuildingSmoke, hit.collider.transform.position, hit.collider.transform.rotation);
-        GameObject b = (GameObject)Instantiate(prefabBuildingFire, hit.collider.transform.position, hit.collider.transform.rotation);
+        Instantiate(prefabBuildingSmoke, hit.collider.transform.position, hit.collider.transform.rotation);
+        Instantiate(prefabBuildingFire, hit.collider.transform.position, hit.collider.transform.rotation);
     }
 
 
