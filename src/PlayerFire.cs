@@ -614,7 +614,7 @@ public class PlayerFire : MonoBehaviour
         }
 
         // Set below 500 health and never cleared in this class.
-        if (!(PlayerProperties.playerHealth >= 500))
+        if (PlayerProperties.playerHealth < 500)
             isbreathe = true;
 
         if (!SPlayerProperties.GunMachine.animation.isPlaying && SelWeapon == WEAPON_GUN)
@@ -657,7 +657,7 @@ public class PlayerFire : MonoBehaviour
         guiSkin.customStyles[4].fontSize = Screen.width / 50;
         guiSkin.customStyles[5].fontSize = Screen.width / 40;
 
-        if (!(PlayerProperties.playerHealth <= 0) && !isSnipper && !isPause)
+        if (PlayerProperties.playerHealth > 0 && !isSnipper && !isPause)
             GUI.DrawTexture(new Rect(SW / 2 - (targetPointer.width / 3.7f), SH / 2 - (targetPointer.height / 3.4f), targetPointer.width / 2, targetPointer.height / 2), targetPointer);
 
         if (levelActive == 0 && PlayerPrefs.GetInt("levelnummm") == 1)
@@ -768,13 +768,13 @@ public class PlayerFire : MonoBehaviour
             JoystickGameObj.SetActive(false);
         }
 
-        if ((!isPause && !(PlayerProperties.playerHealth <= 0)) && !SniperEnemyAI.enemiesStop && !drawleveldialog)
+        if (!isPause && PlayerProperties.playerHealth > 0 && !SniperEnemyAI.enemiesStop && !drawleveldialog)
             DrawGamePlayGUI();
 
-        if (isPause && !(PlayerProperties.playerHealth <= 0))
+        if (isPause && PlayerProperties.playerHealth > 0)
             DrawPauseDialog();
 
-        if (drawleveldialog == true)
+        if (drawleveldialog)
         {
             Time.timeScale = 0;
             PlayerPrefs.SetInt("admobbanner", 1);
@@ -968,7 +968,7 @@ public class PlayerFire : MonoBehaviour
         if (GUI.Button(new Rect(SW * 0.85f, SH * 0.48f, SH * 0.2f, SH * 0.2f), texSnipper, guiSkin.customStyles[5]))
         {
             // Zoom cannot be toggled during a rifle reload.
-            if ((Time.time <= timeReload) == false)
+            if (Time.time > timeReload)
                 isSnipper = !isSnipper;
         }
 
@@ -1000,7 +1000,7 @@ public class PlayerFire : MonoBehaviour
                     StartCoroutine( CameraJerk());
                 }
 
-                if (SelWeapon == WEAPON_GUN && (Time.time <= timeReload) == false && countReload >= 0 && playerGunBurst > 0 && !SPlayerProperties.GunMachine.animation.isPlaying)
+                if (SelWeapon == WEAPON_GUN && Time.time > timeReload && countReload >= 0 && playerGunBurst > 0 && !SPlayerProperties.GunMachine.animation.isPlaying)
                 {
                     gameObject.layer = 1;
                     gameObject.layer = LayerMask.NameToLayer("Ignore Raycast");
@@ -1009,7 +1009,7 @@ public class PlayerFire : MonoBehaviour
 
                 if (SelWeapon == WEAPON_RL)
                 {
-                    if (counterRL <= 0 && (Time.time <= DFireTime) == false)
+                    if (counterRL <= 0 && Time.time > DFireTime)
                     {
                         // Truncated to whole seconds. Firing at 5.6 s gives 6, so the next rocket
                         // comes 0.4 s later. The spacing is between 0 and 1 s.
@@ -1018,7 +1018,7 @@ public class PlayerFire : MonoBehaviour
                         if (PlayerPrefs.GetString("SoundOn") == "True")
                             AudioSource.PlayClipAtPoint(EmptyBurstSound, transform.position);
                     }
-                    else if ((Time.time <= DFireTime) == false)
+                    else if (Time.time > DFireTime)
                     {
                         DFireTime = (int)(Time.time + 1f);
                         StartCoroutine( CameraJerk());
@@ -1048,7 +1048,7 @@ public class PlayerFire : MonoBehaviour
 
         // On Android the back key reports as Escape, so it pauses as well. Pausing is offered only
         // while alive.
-        if (!(PlayerProperties.playerHealth <= 0))
+        if (PlayerProperties.playerHealth > 0)
         if (GUI.Button(new Rect(SW * 0.01f, SH * 0.015f, SH * 0.14f, SH * 0.14f), texPause, guiSkin.customStyles[5]) || Input.GetKeyDown(KeyCode.Escape))
         {
             if (PlayerPrefs.GetString("SoundOn") == "True") audio.PlayOneShot(buttonClick, 2);
@@ -1100,7 +1100,7 @@ public class PlayerFire : MonoBehaviour
             }
 
             // Auto-reload needs an empty magazine, no reload running and reserve left.
-            if (((Time.time <= timeReload) == false) && playerGunBurst <= 0 && countReload > 0) ReloadWeapon();
+            if (Time.time > timeReload && playerGunBurst <= 0 && countReload > 0) ReloadWeapon();
         }
 
         if (SelWeapon == WEAPON_TT)
@@ -1185,14 +1185,14 @@ public class PlayerFire : MonoBehaviour
 
         // While a rifle reload runs (Time.time <= timeReload), neither the pistol nor the rifle is
         // activated, so no gun shows until the switch is made again.
-        if (SelWeapon == WEAPON_TT && (Time.time <= timeReload) == false)
+        if (SelWeapon == WEAPON_TT && Time.time > timeReload)
         {
             PlayerPrefs.SetInt("SelectedGun", 2);
             PlayerPrefs.Save();
             SPlayerProperties.GunTT.SetActive(true);
         }
 
-        if (SelWeapon == WEAPON_GUN && (Time.time <= timeReload) == false)
+        if (SelWeapon == WEAPON_GUN && Time.time > timeReload)
             SPlayerProperties.GunMachine.SetActive(true);
     }
 
