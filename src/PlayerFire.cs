@@ -1250,24 +1250,24 @@ public class PlayerFire : MonoBehaviour
                 
                     Debug.DrawLine(transform.position, hit.point, Color.red);
 
-                string k = hit.collider.tag;
+                string hitTag = hit.collider.tag;
 
-                if (k == "StaticEnemyRifle")
+                if (hitTag == "StaticEnemyRifle")
                 {
                     HitStaticEnemyRifle();
                 }
                
-                else if (k == "StaticEnemyGun")
+                else if (hitTag == "StaticEnemyGun")
                 {
                     HitStaticEnemyGun();
                 }
                 
-                else if (k == "PatrolEnemy")
+                else if (hitTag == "PatrolEnemy")
                 {
                     HitStaticEnemyRifle();
                 }
                
-                else if (k == "first")
+                else if (hitTag == "first")
                 {
                     HitStaticEnemyRifle();
 
@@ -1276,282 +1276,282 @@ public class PlayerFire : MonoBehaviour
                     enafterfirst.SetActive(true);                                       
                 }
 
-                else if (k == "second")
+                else if (hitTag == "second")
                 {
                     HitStaticEnemyRifle();
 
                     enaftersecond.SetActive(true);
                 }
 
-                else if (k == "third")
+                else if (hitTag == "third")
                 {
                     HitStaticEnemyRifle();
 
                     enafterthird.SetActive(true);
                 }
 
-                else if (k == "forth")
+                else if (hitTag == "forth")
                 {
                     HitStaticEnemyRifle();
 
                     enafterforth.SetActive(true);
                 }
 
-                else if (k == "fifth")
+                else if (hitTag == "fifth")
                 {
                     HitStaticEnemyRifle();
 
                     enafterfifth.SetActive(true);
                 }
 
-                else if (k == "sixth")
+                else if (hitTag == "sixth")
                 {
                     HitStaticEnemyRifle();
 
                     enaftersixth.SetActive(true);
                 }
 
-                else if (k == "seventh")
+                else if (hitTag == "seventh")
                 {
                     HitStaticEnemyRifle();
 
                     enafterseventh.SetActive(true);
                 }
 
-                else if (k == "eighth")
+                else if (hitTag == "eighth")
                 {
                     HitStaticEnemyRifle();
 
                     enaftereighth.SetActive(true);
                 }
 
-                else if (k == "nineth")
+                else if (hitTag == "nineth")
                 {
                     HitStaticEnemyRifle();
 
                     enafternineth.SetActive(true);
                 }
 
-                else if (k == "tenth")
+                else if (hitTag == "tenth")
                 {
                     HitStaticEnemyRifle();
 
                     enaftertenth.SetActive(true);
                 }
 
-                else if (k == "eleventh")
+                else if (hitTag == "eleventh")
                 {
                     HitStaticEnemyRifle();
 
                     enaftereleventh.SetActive(true);
                 }
 
-                else if (k == "twelveth")
+                else if (hitTag == "twelveth")
                 {
                     HitStaticEnemyRifle();
 
                     enaftertwelveth.SetActive(true);
                 }
 
-                else if (k == "thirteenth")
+                else if (hitTag == "thirteenth")
                 {
                     HitStaticEnemyRifle();
 
                     enafterthirteenth.SetActive(true);
                 }
 
-                else if (k == "fourteenth")
+                else if (hitTag == "fourteenth")
                 {
                     HitStaticEnemyRifle();
 
                     enafterfourteenth.SetActive(true);
                 }
 
-                else if (k == "fifteenth")
+                else if (hitTag == "fifteenth")
                 {
                     HitStaticEnemyRifle();
                     enafterfifteenth.SetActive(true);
                 }
 
-                else if (k == "sixteenth")
+                else if (hitTag == "sixteenth")
                 {
                     HitStaticEnemyRifle();
                     enaftersixteenth.SetActive(true);
                 }
 
-                else if (k == "seventeenth")
+                else if (hitTag == "seventeenth")
                 {
                     HitStaticEnemyRifle();
                     enafterseventeenth.SetActive(true);
                 }
 
-                else if (k == "eighteenth")
+                else if (hitTag == "eighteenth")
                 {
                     HitStaticEnemyRifle();
                     enaftereighteenth.SetActive(true);
                 }
 
-                else if (k == "nineteenth")
+                else if (hitTag == "nineteenth")
                 {
                     HitStaticEnemyRifle();
                     enafternineteenth.SetActive(true);
                 }
 
-                else if (k == "twentyth")
+                else if (hitTag == "twentyth")
                 {
                     HitStaticEnemyRifle();
                     enaftertwentyth.SetActive(true);
                 }
 
-                else if (k == "21")
+                else if (hitTag == "21")
                 {
                     HitStaticEnemyRifle();
                     enafter21.SetActive(true);
                 }
 
-                else if (k == "22")
+                else if (hitTag == "22")
                 {
                     HitStaticEnemyRifle();
                     enafter22.SetActive(true);
                 }
 
-                else if (k == "23")
+                else if (hitTag == "23")
                 {
                     HitStaticEnemyRifle();
                     enafter23.SetActive(true);
                 }
 
-                else if (k == "24")
+                else if (hitTag == "24")
                 {
                     HitStaticEnemyRifle();
                     enafter24.SetActive(true);
                 }
 
-                else if (k == "25")
+                else if (hitTag == "25")
                 {
                     HitStaticEnemyRifle();
                     enafter25.SetActive(true);
                 }
 
-                else if (k == "26")
+                else if (hitTag == "26")
                 {
                     HitStaticEnemyRifle();
                     enafter26.SetActive(true);
                 }
 
-                else if (k == "27")
+                else if (hitTag == "27")
                 {
                     HitStaticEnemyRifle();
                     enafter27.SetActive(true);
                 }
 
-                else if (k == "28")
+                else if (hitTag == "28")
                 {
                     HitStaticEnemyRifle();
                     enafter28.SetActive(true);
                 }
 
-                else if (k == "29")
+                else if (hitTag == "29")
                 {
                     HitStaticEnemyRifle();
                     enafter29.SetActive(true);
                 }
 
-                else if (k == "30")
+                else if (hitTag == "30")
                 {
                     HitStaticEnemyRifle();
                     enafter30.SetActive(true);
                 }
 
-                else if (k == "31")
+                else if (hitTag == "31")
                 {
                     HitStaticEnemyRifle();
                     enafter31.SetActive(true);
                 }
 
-                else if (k == "32")
+                else if (hitTag == "32")
                 {
                     HitStaticEnemyRifle();
                     enafter32.SetActive(true);
                 }
 
-                else if (k == "33")
+                else if (hitTag == "33")
                 {
                     HitStaticEnemyRifle();
                 }
 
-                else if (k == "34")
+                else if (hitTag == "34")
                 {
                     HitStaticEnemyRifle();
                 } 
                
-                else if (k == "35")
+                else if (hitTag == "35")
                 {
                     HitStaticEnemyRifle();
                 }
 
-                else if (k == "SniperLyingEnemy")
+                else if (hitTag == "SniperLyingEnemy")
                     HitSniperLyingEnemy();
 
-                else if (k == "SniperEnemy")
+                else if (hitTag == "SniperEnemy")
                     HitSniperEnemy();
 
-                else if (k == "Metal")
+                else if (hitTag == "Metal")
                 {
-                    GameObject d = (GameObject)Instantiate(metalEffect, hit.point, transform.rotation);
-                    UnityEngine.Object.Destroy(d, 1);
+                    GameObject effect = (GameObject)Instantiate(metalEffect, hit.point, transform.rotation);
+                    UnityEngine.Object.Destroy(effect, 1);
                     // Metal-tagged objects are removed 2 s after any bullet hit.
                     UnityEngine.Object.Destroy(hit.collider.gameObject, 2);
                     AudioSource.PlayClipAtPoint(metalSound, transform.position);
                 }
-                else if (k == "TankBody")
+                else if (hitTag == "TankBody")
                 {
-                    GameObject d = (GameObject)Instantiate(metalEffect, hit.point, transform.rotation);
-                    UnityEngine.Object.Destroy(d, 1);
+                    GameObject effect = (GameObject)Instantiate(metalEffect, hit.point, transform.rotation);
+                    UnityEngine.Object.Destroy(effect, 1);
 
                     AudioSource.PlayClipAtPoint(metalSound, transform.position);
                 }
-                else if (k == "machinegunveh")
+                else if (hitTag == "machinegunveh")
                 {
-                    GameObject d = (GameObject)Instantiate(metalEffect, hit.point, transform.rotation);
-                    UnityEngine.Object.Destroy(d, 1);
+                    GameObject effect = (GameObject)Instantiate(metalEffect, hit.point, transform.rotation);
+                    UnityEngine.Object.Destroy(effect, 1);
 
                     AudioSource.PlayClipAtPoint(metalSound, transform.position);
                 }
-                else if (k == "oilstorage")
+                else if (hitTag == "oilstorage")
                 {
-                    GameObject d = (GameObject)Instantiate(metalEffect, hit.point, transform.rotation);
-                    UnityEngine.Object.Destroy(d, 1);
+                    GameObject effect = (GameObject)Instantiate(metalEffect, hit.point, transform.rotation);
+                    UnityEngine.Object.Destroy(effect, 1);
 
                     AudioSource.PlayClipAtPoint(metalSound, transform.position);
                 }
-                else if (k == "Concrete")
+                else if (hitTag == "Concrete")
                 {
-                    GameObject d = (GameObject)Instantiate(concreteEffect, hit.point, transform.rotation);
-                    UnityEngine.Object.Destroy(d, 0.7f);
+                    GameObject effect = (GameObject)Instantiate(concreteEffect, hit.point, transform.rotation);
+                    UnityEngine.Object.Destroy(effect, 0.7f);
 
                     AudioSource.PlayClipAtPoint(concreteSound, transform.position);
                 }
-                else if (k == "Building")
+                else if (hitTag == "Building")
                 {
-                    GameObject d = (GameObject)Instantiate(concreteEffect, hit.point, transform.rotation);
-                    UnityEngine.Object.Destroy(d, 0.7f);
+                    GameObject effect = (GameObject)Instantiate(concreteEffect, hit.point, transform.rotation);
+                    UnityEngine.Object.Destroy(effect, 0.7f);
 
                     AudioSource.PlayClipAtPoint(concreteSound, transform.position);
                 }
-                else if (k == "Dirt")
+                else if (hitTag == "Dirt")
                 {
-                    GameObject d = (GameObject)Instantiate(dirtEffect, hit.point, transform.rotation);
-                    UnityEngine.Object.Destroy(d, 1);
+                    GameObject effect = (GameObject)Instantiate(dirtEffect, hit.point, transform.rotation);
+                    UnityEngine.Object.Destroy(effect, 1);
                 }
-                else if (k == "Health")
+                else if (hitTag == "Health")
                 {
                     // This is just under 1000, so the bar takes the scaled branch and draws at
                     // about full width.
                     PlayerProperties.playerHealth = 999.9999f;
                     hit.collider.gameObject.SetActive(false);
                 }
-                else if (k == "weaponbox")
+                else if (hitTag == "weaponbox")
                 {
                     // A weapon box refills health and the rifle magazine, and also opens the
                     // level-cleared dialog.
@@ -1560,15 +1560,15 @@ public class PlayerFire : MonoBehaviour
                     drawleveldialog = true;
                     hit.collider.gameObject.SetActive(false);
                 }
-                else if (k == "Terrain")
+                else if (hitTag == "Terrain")
                 {
-                    GameObject d = (GameObject)Instantiate(dirtEffect, hit.point, transform.rotation);
-                    UnityEngine.Object.Destroy(d, 1);
+                    GameObject effect = (GameObject)Instantiate(dirtEffect, hit.point, transform.rotation);
+                    UnityEngine.Object.Destroy(effect, 1);
                 }
-                else if (k == "camp")
+                else if (hitTag == "camp")
                 {
-                    GameObject d = (GameObject)Instantiate(concreteEffect, hit.point, transform.rotation);
-                    UnityEngine.Object.Destroy(d, 0.7f);
+                    GameObject effect = (GameObject)Instantiate(concreteEffect, hit.point, transform.rotation);
+                    UnityEngine.Object.Destroy(effect, 0.7f);
 
                     AudioSource.PlayClipAtPoint(concreteSound, transform.position);
                 }
@@ -1577,81 +1577,81 @@ public class PlayerFire : MonoBehaviour
             if (SelWeapon == WEAPON_RL)
             {
                 Debug.DrawLine(transform.position, hit.point, Color.red);
-                string k = hit.collider.tag;
+                string hitTag = hit.collider.tag;
 
                 // The enemygroup keys are set to 0 in Start and set to 1 here when a rocket
                 // strikes the group's cube.
-                if (k == "cubeenemiesgroup1")
+                if (hitTag == "cubeenemiesgroup1")
                 {
                     UnityEngine.Object.Destroy(hit.collider.gameObject, 0.01f);
                     PlayerPrefs.SetInt("enemygroup1", 1);
                 }
 
-                else if (k == "cubeenemiesgroup2")
+                else if (hitTag == "cubeenemiesgroup2")
                 {
                     UnityEngine.Object.Destroy(hit.collider.gameObject, 0.01f);
                     PlayerPrefs.SetInt("enemygroup2", 1);
                 }
 
-                else if (k == "cubeenemiesgroup3")
+                else if (hitTag == "cubeenemiesgroup3")
                 {
                     UnityEngine.Object.Destroy(hit.collider.gameObject, 0.01f);
                     PlayerPrefs.SetInt("enemygroup3", 1);
                 }
 
-                else if (k == "cubeenemiesgroup4")
+                else if (hitTag == "cubeenemiesgroup4")
                 {
                     UnityEngine.Object.Destroy(hit.collider.gameObject, 0.01f);
                     PlayerPrefs.SetInt("enemygroup4", 1);
                 }
 
-                else if (k == "cubeenemiesgroup5")
+                else if (hitTag == "cubeenemiesgroup5")
                 {
                     UnityEngine.Object.Destroy(hit.collider.gameObject, 0.01f);
                     PlayerPrefs.SetInt("enemygroup5", 1);
                 }
 
-                else if (k == "cubeenemiesgroup6")
+                else if (hitTag == "cubeenemiesgroup6")
                 {
                     UnityEngine.Object.Destroy(hit.collider.gameObject, 0.01f);
                     PlayerPrefs.SetInt("enemygroup6", 1);
                 }
 
-                else if (k == "cubeenemiesgroup7")
+                else if (hitTag == "cubeenemiesgroup7")
                 {
                     UnityEngine.Object.Destroy(hit.collider.gameObject, 0.01f);
                     PlayerPrefs.SetInt("enemygroup7", 1);
                 }
 
-                else if (k == "camp")
+                else if (hitTag == "camp")
                 {
                    
-                    GameObject d = (GameObject)UnityEngine.Object.Instantiate(tankeffect, hit.point, transform.rotation);
-                    UnityEngine.Object.Destroy(d, 20);
+                    GameObject effect = (GameObject)UnityEngine.Object.Instantiate(tankeffect, hit.point, transform.rotation);
+                    UnityEngine.Object.Destroy(effect, 20);
                     UnityEngine.Object.Destroy(hit.collider.gameObject, 3.5f);
                 }
-                else if (k == "TankBody")
+                else if (hitTag == "TankBody")
                 {
-                    GameObject d = (GameObject)Instantiate(tankeffect, hit.point, transform.rotation);
-                    UnityEngine.Object.Destroy(d, 10);
+                    GameObject effect = (GameObject)Instantiate(tankeffect, hit.point, transform.rotation);
+                    UnityEngine.Object.Destroy(effect, 10);
                     UnityEngine.Object.Destroy(hit.collider.gameObject, 1.65f);
                     HitTank();
                     PlayerPrefs.SetInt("tankbloodtexture", 1);
                 }
-                else if (k == "machinegunveh")
+                else if (hitTag == "machinegunveh")
                 {
-                    GameObject d = (GameObject)Instantiate(tankeffect, hit.point, transform.rotation);
-                    UnityEngine.Object.Destroy(d, 10);
+                    GameObject effect = (GameObject)Instantiate(tankeffect, hit.point, transform.rotation);
+                    UnityEngine.Object.Destroy(effect, 10);
                     UnityEngine.Object.Destroy(hit.collider.gameObject, 1.65f);
                     HitMachineGun();
                     PlayerPrefs.SetInt("tankbloodtexture", 1);
                 }
-                else if (k == "Building")
+                else if (hitTag == "Building")
                     return;
-                else if (k == "Terrain")
+                else if (hitTag == "Terrain")
                 {
-                    GameObject d = (GameObject)Instantiate(dirtEffect, hit.point, transform.rotation);
-                    UnityEngine.Object.Destroy(d, 1);
+                    GameObject effect = (GameObject)Instantiate(dirtEffect, hit.point, transform.rotation);
+                    UnityEngine.Object.Destroy(effect, 1);
                     rlRocket.gameObject.SetActive(false);
                 }
             }
@@ -1665,8 +1665,8 @@ public class PlayerFire : MonoBehaviour
     /// </summary>
     public virtual void HitStaticEnemyRifle()
     {
-        GameObject b = (GameObject)Instantiate(bloodEffect, hit.point, transform.rotation);
-        UnityEngine.Object.Destroy(b, 0.5f);
+        GameObject blood = (GameObject)Instantiate(bloodEffect, hit.point, transform.rotation);
+        UnityEngine.Object.Destroy(blood, 0.5f);
         enemyPower--;
 
         if (enemyPower == 0)
@@ -1694,9 +1694,9 @@ public class PlayerFire : MonoBehaviour
 
     public virtual void HitStaticEnemyGun()
     {
-        GameObject c = (GameObject)Instantiate(bloodEffect, hit.point, transform.rotation);
+        GameObject blood = (GameObject)Instantiate(bloodEffect, hit.point, transform.rotation);
 
-        UnityEngine.Object.Destroy(c, 0.5f);
+        UnityEngine.Object.Destroy(blood, 0.5f);
 
         enemyPower--;
 
@@ -1705,10 +1705,10 @@ public class PlayerFire : MonoBehaviour
             hit.collider.enabled = false;
             audio.PlayOneShot(enemyDie1, 2);
             score += 10;
-            // The integer overload excludes its maximum, so a is 0 or 1, about half each.
-            int a = UnityEngine.Random.Range(0, 2);
+            // The integer overload excludes its maximum, so deathPick is 0 or 1, about half each.
+            int deathPick = UnityEngine.Random.Range(0, 2);
 
-            if (a == 1)
+            if (deathPick == 1)
             {
                 audio.PlayOneShot(enemyDie1, 2);
                 PlayAudioClip(enemyDie1, hit.point, 1f, 15f);
@@ -1740,8 +1740,8 @@ public class PlayerFire : MonoBehaviour
     /// </summary>
     public virtual void HitSniperLyingEnemy()
     {
-        GameObject b = (GameObject)UnityEngine.Object.Instantiate(bloodEffect, hit.point, transform.rotation);
-        UnityEngine.Object.Destroy(b, 0.5f);
+        GameObject blood = (GameObject)UnityEngine.Object.Instantiate(bloodEffect, hit.point, transform.rotation);
+        UnityEngine.Object.Destroy(blood, 0.5f);
         enemyPower--;
 
         if (enemyPower == 0)
@@ -1768,8 +1768,8 @@ public class PlayerFire : MonoBehaviour
     public virtual void HitSniperEnemy()
     {
 
-        GameObject b = (GameObject)Instantiate(bloodEffect, hit.point, transform.rotation);
-        UnityEngine.Object.Destroy(b, 0.5f);
+        GameObject blood = (GameObject)Instantiate(bloodEffect, hit.point, transform.rotation);
+        UnityEngine.Object.Destroy(blood, 0.5f);
         enemyPower--;
 
         if (enemyPower == 0)
@@ -1783,8 +1783,8 @@ public class PlayerFire : MonoBehaviour
             // Destroy is deferred to the end of the frame, so the collider's transform is still
             // readable on the next line.
             UnityEngine.Object.Destroy(hit.collider.gameObject);
-            GameObject a = (GameObject)Instantiate(enemyRegdollPrefab, hit.point, hit.collider.gameObject.transform.rotation);
-            UnityEngine.Object.Destroy(a, 5);
+            GameObject ragdoll = (GameObject)Instantiate(enemyRegdollPrefab, hit.point, hit.collider.gameObject.transform.rotation);
+            UnityEngine.Object.Destroy(ragdoll, 5);
             enemyPower = 1;
         }
     }
@@ -1869,19 +1869,19 @@ public class PlayerFire : MonoBehaviour
     public virtual AudioSource PlayAudioClip(AudioClip clip, Vector3 position, float volume, float distance)
     {
        
-        GameObject a = new GameObject("One shot audio");
-        a.transform.position = position;
-        AudioSource b = (AudioSource)a.AddComponent(typeof(AudioSource));
-        b.clip = clip;
-        b.volume = volume;
-        b.minDistance = distance;
-        b.Play();
+        GameObject audioObject = new GameObject("One shot audio");
+        audioObject.transform.position = position;
+        AudioSource source = (AudioSource)audioObject.AddComponent(typeof(AudioSource));
+        source.clip = clip;
+        source.volume = volume;
+        source.minDistance = distance;
+        source.Play();
         // A second, non-spatial copy plays on this object's source at volume 2, so the clip is
         // heard twice.
         audio.PlayOneShot(clip, 2);
         // The temporary object lives exactly as long as the clip. A null clip throws here.
-        UnityEngine.Object.Destroy(a, clip.length);
-        return b;
+        UnityEngine.Object.Destroy(audioObject, clip.length);
+        return source;
     }
 
     public virtual IEnumerator Load()
