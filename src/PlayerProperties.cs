@@ -122,22 +122,22 @@ public class PlayerProperties : MonoBehaviour {
 	/// Loads the player properties.(health etc.,)
 	/// </summary>
 	public void loadPlayerProperties(){		
-		// The saved value and SelWeapon are crossed: SelectedGun 2 maps to SelWeapon 1 with the TT
-		// gun shown, and SelectedGun 1 maps to SelWeapon 2 with the machine gun shown.
+		// The saved value and SelWeapon are crossed: SelectedGun 2 maps to WEAPON_TT (1) with the
+		// TT gun shown, and SelectedGun 1 maps to WEAPON_GUN (2) with the machine gun shown.
 		if(PlayerPrefs.GetInt("SelectedGun")==2){
-			SPlayerRotation.SelWeapon = 1;
+			SPlayerRotation.SelWeapon = SPlayerRotation.WEAPON_TT;
 				GunTT.SetActive(true);     // TT gun active
 				GunMachine.SetActive(false);
 				
 		}else if(PlayerPrefs.GetInt("SelectedGun")==1){
-			SPlayerRotation.SelWeapon = 2;
+			SPlayerRotation.SelWeapon = SPlayerRotation.WEAPON_GUN;
 				GunMachine.SetActive(true);  // machine gun active
 				GunTT.SetActive(false);				
 				
 		}else{			
 			// A missing SelectedGun key reads as 0, so a first run lands here; it stores 1 so
 			// later loads take the machine gun branch, and neither gun object is toggled.
-			SPlayerRotation.SelWeapon = 2;
+			SPlayerRotation.SelWeapon = SPlayerRotation.WEAPON_GUN;
 			PlayerPrefs.SetInt("SelectedGun",1);  //machine gun
 			PlayerPrefs.Save();
 		}
