@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 11 to 13: the pause, game-over and level-cleared dialogs and where they lead.</summary>
+/// <summary>The pause, game-over and level-cleared dialogs and where they lead.</summary>
 public class DialogTests
 {
 	static void Pause() => Play.Touch(63, 659);

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 3 to 10 and 14: firing, hits and what they bring on.</summary>
+/// <summary>Firing, hits and what they bring on.</summary>
 public class FiringTests
 {
 	/// <summary>Level 1 with the rocket launcher chosen as its button would.</summary>

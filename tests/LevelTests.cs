@@ -4,7 +4,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 1, 2 and 15 to 18: the level's start, the HUD, weapons, breath, player properties
+/// <summary>The level's start, the HUD, weapons, breath, player properties
 /// and the calls that other scripts and timers make.</summary>
 public class LevelTests
 {
