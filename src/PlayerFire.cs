@@ -1250,24 +1250,24 @@ public class PlayerFire : MonoBehaviour
                 
                     Debug.DrawLine(transform.position, hit.point, Color.red);
 
-                string hitTag = hit.collider.tag;
+                string k = hit.collider.tag;
 
-                if (hitTag == "StaticEnemyRifle")
+                if (k == "StaticEnemyRifle")
                 {
                     HitStaticEnemyRifle();
                 }
                
-                else if (hitTag == "StaticEnemyGun")
+                else if (k == "StaticEnemyGun")
                 {
                     HitStaticEnemyGun();
                 }
                 
-                else if (hitTag == "PatrolEnemy")
+                else if (k == "PatrolEnemy")
                 {
                     HitStaticEnemyRifle();
                 }
                
-                else if (hitTag == "first")
+                else if (k == "first")
                 {
                     HitStaticEnemyRifle();
 
@@ -1276,227 +1276,227 @@ public class PlayerFire : MonoBehaviour
                     enafterfirst.SetActive(true);                                       
                 }
 
-                else if (hitTag == "second")
+                else if (k == "second")
                 {
                     HitStaticEnemyRifle();
 
                     enaftersecond.SetActive(true);
                 }
 
-                else if (hitTag == "third")
+                else if (k == "third")
                 {
                     HitStaticEnemyRifle();
 
                     enafterthird.SetActive(true);
                 }
 
-                else if (hitTag == "forth")
+                else if (k == "forth")
                 {
                     HitStaticEnemyRifle();
 
                     enafterforth.SetActive(true);
                 }
 
-                else if (hitTag == "fifth")
+                else if (k == "fifth")
                 {
                     HitStaticEnemyRifle();
 
                     enafterfifth.SetActive(true);
                 }
 
-                else if (hitTag == "sixth")
+                else if (k == "sixth")
                 {
                     HitStaticEnemyRifle();
 
                     enaftersixth.SetActive(true);
                 }
 
-                else if (hitTag == "seventh")
+                else if (k == "seventh")
                 {
                     HitStaticEnemyRifle();
 
                     enafterseventh.SetActive(true);
                 }
 
-                else if (hitTag == "eighth")
+                else if (k == "eighth")
                 {
                     HitStaticEnemyRifle();
 
                     enaftereighth.SetActive(true);
                 }
 
-                else if (hitTag == "nineth")
+                else if (k == "nineth")
                 {
                     HitStaticEnemyRifle();
 
                     enafternineth.SetActive(true);
                 }
 
-                else if (hitTag == "tenth")
+                else if (k == "tenth")
                 {
                     HitStaticEnemyRifle();
 
                     enaftertenth.SetActive(true);
                 }
 
-                else if (hitTag == "eleventh")
+                else if (k == "eleventh")
                 {
                     HitStaticEnemyRifle();
 
                     enaftereleventh.SetActive(true);
                 }
 
-                else if (hitTag == "twelveth")
+                else if (k == "twelveth")
                 {
                     HitStaticEnemyRifle();
 
                     enaftertwelveth.SetActive(true);
                 }
 
-                else if (hitTag == "thirteenth")
+                else if (k == "thirteenth")
                 {
                     HitStaticEnemyRifle();
 
                     enafterthirteenth.SetActive(true);
                 }
 
-                else if (hitTag == "fourteenth")
+                else if (k == "fourteenth")
                 {
                     HitStaticEnemyRifle();
 
                     enafterfourteenth.SetActive(true);
                 }
 
-                else if (hitTag == "fifteenth")
+                else if (k == "fifteenth")
                 {
                     HitStaticEnemyRifle();
                     enafterfifteenth.SetActive(true);
                 }
 
-                else if (hitTag == "sixteenth")
+                else if (k == "sixteenth")
                 {
                     HitStaticEnemyRifle();
                     enaftersixteenth.SetActive(true);
                 }
 
-                else if (hitTag == "seventeenth")
+                else if (k == "seventeenth")
                 {
                     HitStaticEnemyRifle();
                     enafterseventeenth.SetActive(true);
                 }
 
-                else if (hitTag == "eighteenth")
+                else if (k == "eighteenth")
                 {
                     HitStaticEnemyRifle();
                     enaftereighteenth.SetActive(true);
                 }
 
-                else if (hitTag == "nineteenth")
+                else if (k == "nineteenth")
                 {
                     HitStaticEnemyRifle();
                     enafternineteenth.SetActive(true);
                 }
 
-                else if (hitTag == "twentyth")
+                else if (k == "twentyth")
                 {
                     HitStaticEnemyRifle();
                     enaftertwentyth.SetActive(true);
                 }
 
-                else if (hitTag == "21")
+                else if (k == "21")
                 {
                     HitStaticEnemyRifle();
                     enafter21.SetActive(true);
                 }
 
-                else if (hitTag == "22")
+                else if (k == "22")
                 {
                     HitStaticEnemyRifle();
                     enafter22.SetActive(true);
                 }
 
-                else if (hitTag == "23")
+                else if (k == "23")
                 {
                     HitStaticEnemyRifle();
                     enafter23.SetActive(true);
                 }
 
-                else if (hitTag == "24")
+                else if (k == "24")
                 {
                     HitStaticEnemyRifle();
                     enafter24.SetActive(true);
                 }
 
-                else if (hitTag == "25")
+                else if (k == "25")
                 {
                     HitStaticEnemyRifle();
                     enafter25.SetActive(true);
                 }
 
-                else if (hitTag == "26")
+                else if (k == "26")
                 {
                     HitStaticEnemyRifle();
                     enafter26.SetActive(true);
                 }
 
-                else if (hitTag == "27")
+                else if (k == "27")
                 {
                     HitStaticEnemyRifle();
                     enafter27.SetActive(true);
                 }
 
-                else if (hitTag == "28")
+                else if (k == "28")
                 {
                     HitStaticEnemyRifle();
                     enafter28.SetActive(true);
                 }
 
-                else if (hitTag == "29")
+                else if (k == "29")
                 {
                     HitStaticEnemyRifle();
                     enafter29.SetActive(true);
                 }
 
-                else if (hitTag == "30")
+                else if (k == "30")
                 {
                     HitStaticEnemyRifle();
                     enafter30.SetActive(true);
                 }
 
-                else if (hitTag == "31")
+                else if (k == "31")
                 {
                     HitStaticEnemyRifle();
                     enafter31.SetActive(true);
                 }
 
-                else if (hitTag == "32")
+                else if (k == "32")
                 {
                     HitStaticEnemyRifle();
                     enafter32.SetActive(true);
                 }
 
-                else if (hitTag == "33")
+                else if (k == "33")
                 {
                     HitStaticEnemyRifle();
                 }
 
-                else if (hitTag == "34")
+                else if (k == "34")
                 {
                     HitStaticEnemyRifle();
                 } 
                
-                else if (hitTag == "35")
+                else if (k == "35")
                 {
                     HitStaticEnemyRifle();
                 }
 
-                else if (hitTag == "SniperLyingEnemy")
+                else if (k == "SniperLyingEnemy")
                     HitSniperLyingEnemy();
 
-                else if (hitTag == "SniperEnemy")
+                else if (k == "SniperEnemy")
                     HitSniperEnemy();
 
-                else if (hitTag == "Metal")
+                else if (k == "Metal")
                 {
                     GameObject effect = (GameObject)Instantiate(metalEffect, hit.point, transform.rotation);
                     UnityEngine.Object.Destroy(effect, 1);
@@ -1504,54 +1504,54 @@ public class PlayerFire : MonoBehaviour
                     UnityEngine.Object.Destroy(hit.collider.gameObject, 2);
                     AudioSource.PlayClipAtPoint(metalSound, transform.position);
                 }
-                else if (hitTag == "TankBody")
+                else if (k == "TankBody")
                 {
                     GameObject effect = (GameObject)Instantiate(metalEffect, hit.point, transform.rotation);
                     UnityEngine.Object.Destroy(effect, 1);
 
                     AudioSource.PlayClipAtPoint(metalSound, transform.position);
                 }
-                else if (hitTag == "machinegunveh")
+                else if (k == "machinegunveh")
                 {
                     GameObject effect = (GameObject)Instantiate(metalEffect, hit.point, transform.rotation);
                     UnityEngine.Object.Destroy(effect, 1);
 
                     AudioSource.PlayClipAtPoint(metalSound, transform.position);
                 }
-                else if (hitTag == "oilstorage")
+                else if (k == "oilstorage")
                 {
                     GameObject effect = (GameObject)Instantiate(metalEffect, hit.point, transform.rotation);
                     UnityEngine.Object.Destroy(effect, 1);
 
                     AudioSource.PlayClipAtPoint(metalSound, transform.position);
                 }
-                else if (hitTag == "Concrete")
+                else if (k == "Concrete")
                 {
                     GameObject effect = (GameObject)Instantiate(concreteEffect, hit.point, transform.rotation);
                     UnityEngine.Object.Destroy(effect, 0.7f);
 
                     AudioSource.PlayClipAtPoint(concreteSound, transform.position);
                 }
-                else if (hitTag == "Building")
+                else if (k == "Building")
                 {
                     GameObject effect = (GameObject)Instantiate(concreteEffect, hit.point, transform.rotation);
                     UnityEngine.Object.Destroy(effect, 0.7f);
 
                     AudioSource.PlayClipAtPoint(concreteSound, transform.position);
                 }
-                else if (hitTag == "Dirt")
+                else if (k == "Dirt")
                 {
                     GameObject effect = (GameObject)Instantiate(dirtEffect, hit.point, transform.rotation);
                     UnityEngine.Object.Destroy(effect, 1);
                 }
-                else if (hitTag == "Health")
+                else if (k == "Health")
                 {
                     // This is just under 1000, so the bar takes the scaled branch and draws at
                     // about full width.
                     PlayerProperties.playerHealth = 999.9999f;
                     hit.collider.gameObject.SetActive(false);
                 }
-                else if (hitTag == "weaponbox")
+                else if (k == "weaponbox")
                 {
                     // A weapon box refills health and the rifle magazine, and also opens the
                     // level-cleared dialog.
@@ -1560,12 +1560,12 @@ public class PlayerFire : MonoBehaviour
                     drawleveldialog = true;
                     hit.collider.gameObject.SetActive(false);
                 }
-                else if (hitTag == "Terrain")
+                else if (k == "Terrain")
                 {
                     GameObject effect = (GameObject)Instantiate(dirtEffect, hit.point, transform.rotation);
                     UnityEngine.Object.Destroy(effect, 1);
                 }
-                else if (hitTag == "camp")
+                else if (k == "camp")
                 {
                     GameObject effect = (GameObject)Instantiate(concreteEffect, hit.point, transform.rotation);
                     UnityEngine.Object.Destroy(effect, 0.7f);
@@ -1577,60 +1577,60 @@ public class PlayerFire : MonoBehaviour
             if (SelWeapon == WEAPON_RL)
             {
                 Debug.DrawLine(transform.position, hit.point, Color.red);
-                string hitTag = hit.collider.tag;
+                string k = hit.collider.tag;
 
                 // The enemygroup keys are set to 0 in Start and set to 1 here when a rocket
                 // strikes the group's cube.
-                if (hitTag == "cubeenemiesgroup1")
+                if (k == "cubeenemiesgroup1")
                 {
                     UnityEngine.Object.Destroy(hit.collider.gameObject, 0.01f);
                     PlayerPrefs.SetInt("enemygroup1", 1);
                 }
 
-                else if (hitTag == "cubeenemiesgroup2")
+                else if (k == "cubeenemiesgroup2")
                 {
                     UnityEngine.Object.Destroy(hit.collider.gameObject, 0.01f);
                     PlayerPrefs.SetInt("enemygroup2", 1);
                 }
 
-                else if (hitTag == "cubeenemiesgroup3")
+                else if (k == "cubeenemiesgroup3")
                 {
                     UnityEngine.Object.Destroy(hit.collider.gameObject, 0.01f);
                     PlayerPrefs.SetInt("enemygroup3", 1);
                 }
 
-                else if (hitTag == "cubeenemiesgroup4")
+                else if (k == "cubeenemiesgroup4")
                 {
                     UnityEngine.Object.Destroy(hit.collider.gameObject, 0.01f);
                     PlayerPrefs.SetInt("enemygroup4", 1);
                 }
 
-                else if (hitTag == "cubeenemiesgroup5")
+                else if (k == "cubeenemiesgroup5")
                 {
                     UnityEngine.Object.Destroy(hit.collider.gameObject, 0.01f);
                     PlayerPrefs.SetInt("enemygroup5", 1);
                 }
 
-                else if (hitTag == "cubeenemiesgroup6")
+                else if (k == "cubeenemiesgroup6")
                 {
                     UnityEngine.Object.Destroy(hit.collider.gameObject, 0.01f);
                     PlayerPrefs.SetInt("enemygroup6", 1);
                 }
 
-                else if (hitTag == "cubeenemiesgroup7")
+                else if (k == "cubeenemiesgroup7")
                 {
                     UnityEngine.Object.Destroy(hit.collider.gameObject, 0.01f);
                     PlayerPrefs.SetInt("enemygroup7", 1);
                 }
 
-                else if (hitTag == "camp")
+                else if (k == "camp")
                 {
                    
                     GameObject effect = (GameObject)UnityEngine.Object.Instantiate(tankeffect, hit.point, transform.rotation);
                     UnityEngine.Object.Destroy(effect, 20);
                     UnityEngine.Object.Destroy(hit.collider.gameObject, 3.5f);
                 }
-                else if (hitTag == "TankBody")
+                else if (k == "TankBody")
                 {
                     GameObject effect = (GameObject)Instantiate(tankeffect, hit.point, transform.rotation);
                     UnityEngine.Object.Destroy(effect, 10);
@@ -1638,7 +1638,7 @@ public class PlayerFire : MonoBehaviour
                     HitTank();
                     PlayerPrefs.SetInt("tankbloodtexture", 1);
                 }
-                else if (hitTag == "machinegunveh")
+                else if (k == "machinegunveh")
                 {
                     GameObject effect = (GameObject)Instantiate(tankeffect, hit.point, transform.rotation);
                     UnityEngine.Object.Destroy(effect, 10);
@@ -1646,9 +1646,9 @@ public class PlayerFire : MonoBehaviour
                     HitMachineGun();
                     PlayerPrefs.SetInt("tankbloodtexture", 1);
                 }
-                else if (hitTag == "Building")
+                else if (k == "Building")
                     return;
-                else if (hitTag == "Terrain")
+                else if (k == "Terrain")
                 {
                     GameObject effect = (GameObject)Instantiate(dirtEffect, hit.point, transform.rotation);
                     UnityEngine.Object.Destroy(effect, 1);
